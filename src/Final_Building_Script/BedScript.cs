@@ -1,0 +1,23 @@
+using UnityEngine;
+
+public class BedScript : MonoBehaviour {
+
+	// Use this for initialization
+	void Start () {
+	
+	}
+	
+	// Update is called once per frame
+	void Update () {
+	
+	}
+	void OnCollisionStay(Collision collision){
+
+		PlayerScript b = GameObject.FindGameObjectWithTag("Player").GetComponent<PlayerScript>();
+		if(Input.GetKeyUp(KeyCode.E)){
+						if(!b.invisible){
+							b.invisible = true;
+						}
+		}
+	}
+}

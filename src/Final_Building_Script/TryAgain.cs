@@ -1,0 +1,19 @@
+using UnityEngine;
+
+public class TryAgain : MonoBehaviour {
+
+	// Use this for initialization
+	void Start () {
+	
+	}
+	
+	// Update is called once per frame
+	void Update () {
+
+	
+	}
+
+	void OnMouseDown(){
+		Application.LoadLevel("Level1");
+	}
+}

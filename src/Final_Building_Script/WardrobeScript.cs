@@ -1,0 +1,21 @@
+using UnityEngine;
+
+public class WardrobeScript : MonoBehaviour {
+	// Use this for initialization
+	void Start () {
+	
+	}
+	
+	// Update is called once per frame
+	void Update () {
+	
+	}
+	
+	void OnCollisionStay(Collision collision){
+		if(Input.GetKeyUp(KeyCode.E)){
+
+			PlayerScript b = GameObject.FindGameObjectWithTag("Player").GetComponent<PlayerScript>();
+			b.invisible = true;
+		}
+	}
+}
