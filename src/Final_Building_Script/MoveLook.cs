@@ -8,6 +8,7 @@ public class MoveLook : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		InputListen ();
+		transform.position = curLoc;
 		transform.rotation = Quaternion.Lerp (transform.rotation, Quaternion.LookRotation (transform.position - prevLoc), Time.fixedDeltaTime * lookSpeed);
 	}
 	
