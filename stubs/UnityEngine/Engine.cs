@@ -1,5 +1,4 @@
 // A plain stand-in for the Unity engine, written from what the scripts call.
-// For the host: Application.levels, objects, frame() and quitRequested, Input.held and click, GUI.boxes.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -96,7 +95,7 @@ namespace UnityEngine {
 	}
 	public class Collider : Shape { }
 	public class Collider2D : Shape { }
-	public class Collision { public Collider collider; }
+	public class Collision { }
 	public struct RaycastHit { public Collider collider; }
 
 	public static class Application {
@@ -136,8 +135,8 @@ namespace UnityEngine {
 						a.gameObject.SendMessage(m, b);
 						b.gameObject.SendMessage(m, a);
 					} else if (a is Collider) {
-						a.gameObject.SendMessage("OnCollisionStay", new Collision { collider = (Collider)b });
-						b.gameObject.SendMessage("OnCollisionStay", new Collision { collider = (Collider)a });
+						a.gameObject.SendMessage("OnCollisionStay", new Collision());
+						b.gameObject.SendMessage("OnCollisionStay", new Collision());
 					}
 				}
 			touching = now;
