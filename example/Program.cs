@@ -57,8 +57,8 @@ public static class Game {
 		player.AddComponent<Rigidbody>();
 		player.AddComponent<AudioSource>();
 		put("Model").AddComponent<Renderer>().transform.parent = player.transform;
-		float[] clothes = { 0, 2, 2, 2, -2, 2, 2, -2, -2, -2 };
-		for (int i = 0; i < 5; i++) shape<Collider>(put("Clothes" + i, clothes[2 * i], clothes[2 * i + 1], "clothes"), 0.5f, true);
+		float[] clothes = { 2, 3, -2, -3, -4 };
+		for (int i = 0; i < 5; i++) shape<Collider>(put("Clothes" + i, 0, clothes[i], "clothes"), 0.5f, true);
 		shape<Collider>(put("MainDoor", 0, -5, "MainDoor"), 0.5f, true);
 		shape<Collider>(put("Bed", -5, 0), 1).AddComponent<BedScript>();
 		shape<Collider>(put("Shower", 5, 0), 1).AddComponent<ShowerScript>();

@@ -58,6 +58,8 @@ public class GameTests {
 		Assert.Equal(new[] { "Clothes :  0/5", "Time:  0", "Pick up your clothes and get out!!" }, GUI.boxes);
 		Game.run(260);
 		Assert.Equal(new[] { "Clothes :  0/5", "Time:  5" }, GUI.boxes);
+		level("Level1");
+		Assert.Equal("Time:  0", GUI.boxes[1]);
 	}
 
 	[Fact]
@@ -68,7 +70,7 @@ public class GameTests {
 		Assert.True(player.GetComponent<AudioSource>().isPlaying);
 	}
 
-	[Theory, InlineData(15, "YouWin"), InlineData(0, "Level1")]
+	[Theory, InlineData(25, "YouWin"), InlineData(15, "Level1")]
 	public void MainDoorWinsOnlyWithClothes(int towardClothes, string reached) {
 		Game.run(towardClothes, KeyCode.UpArrow);
 		Game.run(towardClothes + 45, KeyCode.DownArrow);
@@ -77,13 +79,17 @@ public class GameTests {
 
 	[Theory, InlineData("Bed"), InlineData("Shower"), InlineData("Wardrobe")]
 	public void LettingGoOfEHidesAndPressingItComesOut(string cover) {
+		var model = player.GetChild(0).renderer.material;
 		Game.run(60);
 		player.position = find(cover).transform.position;
 		Game.run(1, KeyCode.E);
 		Game.run(2);
 		Assert.True(script.invisible);
-		Assert.Equal(0, player.GetChild(0).renderer.material.color.a);
+		Assert.InRange(model.color.a, 0.9f, 1);
+		Game.run(50);
+		Assert.Equal(0, model.color.a);
 		Game.run(1, KeyCode.E);
+		Game.run(1);
 		Assert.False(script.invisible);
 	}
 

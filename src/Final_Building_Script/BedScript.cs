@@ -15,7 +15,7 @@ public class BedScript : MonoBehaviour {
 
 		PlayerScript b = GameObject.FindGameObjectWithTag("Player").GetComponent<PlayerScript>();
 		if(Input.GetKeyUp(KeyCode.E)){
-						if(!b.invisible){
+						if(!b.invisible && !b.wasInvisible){
 							b.invisible = true;
 						}
 		}

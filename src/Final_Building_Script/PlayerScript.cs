@@ -20,7 +20,7 @@ public class PlayerScript : MonoBehaviour {
 
 	private float messageSHowingStart = 0;
 
-	public bool invisible;
+	public bool invisible, wasInvisible;
 
 	//this is for skill 1
 	public float seconds, duration;
@@ -44,9 +44,10 @@ public class PlayerScript : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 
-		seconds = (int)Time.time;
+		time = (int)(Time.time + timePassed);
 		scoreText = "Clothes :  " + score + "/5";
-		timeText = "Time:  " +  seconds;
+		timeText = "Time:  " +  time;
+		if(!Input.GetKey(KeyCode.E)) wasInvisible = invisible;
 		if((messageSHowingStart > 0) && (Time.time - messageSHowingStart > 5)){
 			messageSHowingStart = -1;
 		}
@@ -139,7 +140,7 @@ public class PlayerScript : MonoBehaviour {
 			score = score+1;
 			scoreText = "Score : " + score + "/5 Time:" + Time.time;
 			audio.Play();
-			if (score == 1)
+			if (score == 5)
 			{
 				finished = true;
 			}

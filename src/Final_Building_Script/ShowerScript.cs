@@ -18,7 +18,7 @@ public class ShowerScript : MonoBehaviour {
 	void OnCollisionStay(Collision collision){
 		PlayerScript b = GameObject.FindGameObjectWithTag("Player").GetComponent<PlayerScript>();
 		if(Input.GetKeyUp(KeyCode.E)){
-						if(!b.invisible){
+						if(!b.invisible && !b.wasInvisible){
 							b.invisible = true;
 						}
 		}

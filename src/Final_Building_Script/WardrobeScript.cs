@@ -15,7 +15,7 @@ public class WardrobeScript : MonoBehaviour {
 		if(Input.GetKeyUp(KeyCode.E)){
 
 			PlayerScript b = GameObject.FindGameObjectWithTag("Player").GetComponent<PlayerScript>();
-			b.invisible = true;
+			b.invisible = !b.wasInvisible;
 		}
 	}
 }
