@@ -13,10 +13,10 @@ public class BedScript : MonoBehaviour {
 	}
 	void OnCollisionStay(Collision collision){
 
-		PlayerScript b = GameObject.FindGameObjectWithTag("Player").GetComponent<PlayerScript>();
+		PlayerScript player = GameObject.FindGameObjectWithTag("Player").GetComponent<PlayerScript>();
 		if(Input.GetKeyUp(KeyCode.E)){
-						if(!b.invisible && !b.wasInvisible){
-							b.invisible = true;
+						if(!player.invisible && !player.wasInvisible){
+							player.invisible = true;
 						}
 		}
 	}

@@ -18,7 +18,7 @@ public class PlayerScript : MonoBehaviour {
 	public GUIStyle gameUI;
 	public GUIStyle scoreStyle;
 
-	private float messageSHowingStart = 0;
+	private float messageShowingStart = 0;
 
 	public bool invisible, wasInvisible;
 
@@ -48,8 +48,8 @@ public class PlayerScript : MonoBehaviour {
 		scoreText = "Clothes :  " + score + "/5";
 		timeText = "Time:  " +  time;
 		if(!Input.GetKey(KeyCode.E)) wasInvisible = invisible;
-		if((messageSHowingStart > 0) && (Time.time - messageSHowingStart > 5)){
-			messageSHowingStart = -1;
+		if((messageShowingStart > 0) && (Time.time - messageShowingStart > 5)){
+			messageShowingStart = -1;
 		}
 		
 	}
@@ -158,10 +158,10 @@ public class PlayerScript : MonoBehaviour {
 
 		GUI.Box(new Rect(110,100,200,30), scoreText, scoreStyle);
 		GUI.Box (new Rect(110,50,200,30),timeText, scoreStyle);
-		if(messageSHowingStart == 0){
-			messageSHowingStart = Time.time;
+		if(messageShowingStart == 0){
+			messageShowingStart = Time.time;
 		}
-		if(messageSHowingStart > 0){
+		if(messageShowingStart > 0){
 			GUI.Box(new Rect(Screen.width/2 - 100,Screen.height-80,300,100),"Pick up your clothes and get out!!", gameUI);
 		}
 	}

@@ -14,8 +14,8 @@ public class WardrobeScript : MonoBehaviour {
 	void OnCollisionStay(Collision collision){
 		if(Input.GetKeyUp(KeyCode.E)){
 
-			PlayerScript b = GameObject.FindGameObjectWithTag("Player").GetComponent<PlayerScript>();
-			b.invisible = !b.wasInvisible;
+			PlayerScript player = GameObject.FindGameObjectWithTag("Player").GetComponent<PlayerScript>();
+			player.invisible = !player.wasInvisible;
 		}
 	}
 }
