@@ -21,12 +21,10 @@ public class VerticalDoor : MonoBehaviour {
 		
 		if (col.gameObject.tag == "Player")
 		{
-			Transform t = col.gameObject.transform;
-			Vector3 v = t.position;
-			if(v.x < transform.position.x){
-				transform.parent.transform.Rotate(0,0,90);
+			if(col.transform.position.x < transform.position.x){
+				transform.parent.Rotate(0,0,90);
 			}else{
-				transform.parent.transform.Rotate(0,0,-90);
+				transform.parent.Rotate(0,0,-90);
 			}
 		}
 		
