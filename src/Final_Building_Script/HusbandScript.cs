@@ -40,8 +40,8 @@ public class HusbandScript : MonoBehaviour {
 	{
 		Vector3 destination = waypoint [currentWaypoint].position;
 		destination.z = transform.position.z;
-		Vector3 velocity = destination - transform.position;
-		if (velocity.magnitude < 0.5f)
+		Vector3 displacement = destination - transform.position;
+		if (displacement.magnitude < 0.5f)
 		{
 			if (curTime == 0)
 				curTime = Time.time;
@@ -53,7 +53,6 @@ public class HusbandScript : MonoBehaviour {
 		}
 		else
 		{
-			Vector3 displacement = destination - transform.position;
 			float angleZ = Mathf.Atan2(-displacement.x,displacement.y)*Mathf.Rad2Deg;
 			transform.rotation = Quaternion.AngleAxis(angleZ, Vector3.forward);
 			transform.position = Vector3.MoveTowards(transform.position, destination, 0.05f);
